@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class achievement_icon : MonoBehaviour {
+
+	public static int AchievementReadyToClaimIndex = 0;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class timeline : MonoBehaviour {
+
+	public static float end_coord_x;
+}
