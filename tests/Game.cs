@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The game as the start plays it: the host's scenes, booted once for the run; each test sets the state it relies on.
+public static class Game
+{
+	static bool booted;
+
+	public static void Boot()
+	{
+		if (booted)
+			return;
+		booted = true;
+		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "tapper-tests-" + Guid.NewGuid().ToString("N") + ".prefs.txt");
+		Scenes.Boot();
+		Engine.Play(12);
+	}
+
+	public static GameObject Find(string name)
+	{
+		return MainScene.Find(name);
+	}
+
+	public static T Get<T>(string name) where T : Component
+	{
+		return Find(name).GetComponent<T>();
+	}
+
+	public static string Text(string name)
+	{
+		return Get<Text>(name).text;
+	}
+
+	// What a button wired to that method does, then one frame.
+	public static void Press(string name, string method, object arg = null)
+	{
+		if (arg == null)
+			Find(name).SendMessage(method);
+		else
+			Find(name).SendMessage(method, arg);
+		Engine.Frame();
+	}
+}
