@@ -156,6 +156,12 @@ public static partial class MainScene
 		st.right_border = border("RightBorder", 2.8f, 0).transform;
 		st.top_border = border("TopBorder", 0, 5).transform;
 
+		// before the spawner: its Update sees a killed monster before the spawner brings the next
+		monster_growl growl = obj("monster_growl", null, typeof(AudioSource), typeof(monster_growl)).GetComponent<monster_growl>();
+		growl.growl_clips1 = clips(2);
+		growl.growl_clips2 = clips(2);
+		growl.growl_clips3 = clips(2);
+
 		GameObject spwn = at(obj("spawner", null, typeof(spawner), typeof(antidoublespawnbug)), 0, 1.5f);
 		spwn.tag = "spawnertag";
 		spawner sp = spwn.GetComponent<spawner>();
@@ -186,11 +192,6 @@ public static partial class MainScene
 		GameObject tapskills = obj("tapskills", null, typeof(timer_for_tapskills), typeof(tap_skills), typeof(tap_skills_funcs));
 		tapskills.GetComponent<tap_skills>().tap_prefab = tap_particle;
 		tapskills.GetComponent<timer_for_tapskills>().skillused_sound = skillused;
-
-		monster_growl growl = obj("monster_growl", null, typeof(AudioSource), typeof(monster_growl)).GetComponent<monster_growl>();
-		growl.growl_clips1 = clips(2);
-		growl.growl_clips2 = clips(2);
-		growl.growl_clips3 = clips(2);
 
 		powerups_spawner ps = obj("PowerupsSpawner", null, typeof(powerups_spawner)).GetComponent<powerups_spawner>();
 		ps.Heli1_prefab = helis[0];

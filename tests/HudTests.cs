@@ -1,0 +1,125 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HudTests
+{
+	public HudTests() { Game.Boot(); }
+
+	[Fact]
+	public void LevelButtonsShowTheLevelsAllowedWhileTheirTimerRuns()
+	{
+		STATIC_ATTR.max_level = 150;
+		STATIC_ATTR.level = 120;
+		changelevelcontroller.left_or_right = 0;
+		changelevelcontroller.showtimer = 0.5f;
+		Engine.Frame();
+		Assert.Equal("110", Game.Text("LevelLeft10Text"));
+		Assert.Equal("20", Game.Text("LevelLeft100Text"));
+		Assert.False(Game.Find("LevelRight10").activeSelf);
+		changelevelcontroller.left_or_right = 1;
+		Engine.Frame();
+		Assert.False(Game.Find("LevelLeft10").activeSelf);
+		Assert.Equal("130", Game.Text("LevelRight10Text"));
+		Assert.False(Game.Find("LevelRight100").activeSelf);
+		Engine.Play(0.5f);
+		Assert.False(Game.Find("LevelRight10").activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SideButtonGoesInactiveWhenItsContentCloses()
+	{
+		GameObject content = Game.Find("SwordsContent");
+		side_buttons_imgchng button = Game.Get<side_buttons_imgchng>("SideButton0");
+		content.SetActive(false);
+		Engine.Frame();
+		Assert.Same(button.inactive, button.GetComponent<Image>().sprite);
+		content.SetActive(true);
+		Engine.Frame();
+		Assert.Same(button.active, button.GetComponent<Image>().sprite);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void HeartTimerMonstersLeftRoundAndGuiScale()
+	{
+		STATIC_ATTR.heart_timer_current = 3725;
+		STATIC_ATTR.check_or_change_counter = 11;
+		STATIC_ATTR.level = 1;
+		STATIC_ATTR.total_width = STATIC_ATTR.origin_width * 1.2f;
+		Vector3 round = Game.Find("LevelRound").transform.localScale;
+		Engine.Play(0.1f);
+		Assert.Equal("01:02:05", Game.Text("HeartTimer"));
+		Assert.Same(Game.Get<monsters_left>("MonstersLeft").Monster_Boss, Game.Get<Image>("MonstersLeft").sprite);
+		Assert.NotEqual(round, Game.Find("LevelRound").transform.localScale);
+		Assert.Equal(1.2f, Game.Find("ScaleGui").transform.localScale.x, 3);
+		STATIC_ATTR.total_width = STATIC_ATTR.origin_width;
+		STATIC_ATTR.heart_timer_current = 0;
+		Engine.Frame();
+		Assert.Equal("", Game.Text("HeartTimer"));
+		Assert.Equal(1f, Game.Find("ScaleGui").transform.localScale.x, 3);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void MonsterGrowlsAtTheSoundVolumeAndStopsWhenItDiesWithTheBossSound()
+	{
+		STATIC_ATTR.sound = 3;
+		STATIC_ATTR.bosskiled_levelcomplete_flag = 0;
+		AudioSource growl = Game.Get<AudioSource>("monster_growl");
+		AudioSource boss = Game.Get<AudioSource>("sound_boss");
+		boss.Stop();
+		spawner.monster_hp = 100;
+		Game.Press("monster_growl", "playmonstergrowlsound");
+		Assert.True(growl.isPlaying);
+		Assert.Equal(0.99f, growl.volume, 3);
+		spawner.monster_hp = 0;
+		Engine.Frame();
+		Assert.False(growl.isPlaying);
+		Assert.True(boss.isPlaying);
+		Assert.Equal(0.99f, boss.volume, 3);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CreditsScrollWhileNotHeld()
+	{
+		GameObject credits = Game.Find("Credits");
+		RectTransform rect = credits.GetComponent<credits_move>().rect;
+		credits.SetActive(false);
+		credits.SetActive(true);
+		Engine.held = true;
+		Engine.Play(1.5f);
+		Assert.Equal(1200, rect.anchoredPosition.y);
+		Engine.held = false;
+		Engine.Play(1.5f);
+		Assert.True(rect.anchoredPosition.y > 1200);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SmallHelpers()
+	{
+		GameObject daily = Game.Find("DailyReward"), anim = Game.Find("NextLevelAnimation");
+		daily.SetActive(true);
+		anim.SetActive(true);
+		Engine.Frame();
+		anim.SetActive(false);
+		Assert.False(daily.activeSelf);
+		GameObject panel = Game.Find("ChangeLevelPanel"), blocker = Game.Find("ChangeLevelBlocker");
+		panel.SetActive(false);
+		Assert.False(blocker.activeSelf);
+		panel.SetActive(true);
+		Assert.True(blocker.activeSelf);
+		Game.Find("Tutorial").transform.localPosition = new Vector3(0, 300, 0);
+		Game.Press("Tutorial", "GoToStartPosY");
+		Assert.Equal(0, Game.Find("Tutorial").transform.localPosition.y);
+		Transform particle = Game.Get<tap_skills>("tapskills").tap_prefab.Spawn(new Vector3(0, 0, 0), Quaternion.identity);
+		Engine.Play(0.4f);
+		Assert.True(particle.gameObject.activeSelf);
+		Engine.Play(0.2f);
+		Assert.False(particle.gameObject.activeSelf);
+		Assert.Empty(Engine.errors);
+	}
+}
