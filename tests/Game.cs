@@ -21,6 +21,25 @@ public static class Game
 		Engine.Play(12);
 	}
 
+	public static void Start()
+	{
+		Boot();
+		Quiet();
+	}
+
+	// No merc hired, no skill active, no coin on screen: nothing moves the money or the monster but the test.
+	public static void Quiet()
+	{
+		Array.Clear(Mercenaries.mercs_count);
+		Array.Clear(Mercenaries.mercs_incarnation);
+		Array.Clear(Mercenaries.mercs_passiveskillsboughtflags);
+		foreach (var t in Get<timer_for_tapskills>("tapskills").Timers)
+			t.timer_status = 0;
+		Engine.Frame();
+		for (int i = 0; i < 400 && UnityEngine.Object.FindObjectsOfType<coin>().Length > 0; i++)
+			Engine.Frame(); // the coins on screen land
+	}
+
 	public static GameObject Find(string name)
 	{
 		return MainScene.Find(name);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class HudTests
 {
-	public HudTests() { Game.Boot(); }
+	public HudTests() { Game.Start(); }
 
 	[Fact]
 	public void LevelButtonsShowTheLevelsAllowedWhileTheirTimerRuns()
@@ -45,8 +45,9 @@ public class HudTests
 	public void HeartTimerMonstersLeftRoundAndGuiScale()
 	{
 		STATIC_ATTR.heart_timer_current = 3725;
-		STATIC_ATTR.check_or_change_counter = 11;
 		STATIC_ATTR.level = 1;
+		Engine.Frame();
+		STATIC_ATTR.check_or_change_counter = 11;
 		STATIC_ATTR.total_width = STATIC_ATTR.origin_width * 1.2f;
 		Vector3 round = Game.Find("LevelRound").transform.localScale;
 		Engine.Play(0.1f);

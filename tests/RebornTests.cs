@@ -6,7 +6,7 @@ public class RebornTests
 {
 	public RebornTests()
 	{
-		Game.Boot();
+		Game.Start();
 		resetstripe.move_flag = 0;
 		Game.Get<RectTransform>("ResetStripe").sizeDelta = new Vector2(123, 80);
 		Game.Find("ResetWarning").SetActive(false);
@@ -20,7 +20,6 @@ public class RebornTests
 		STATIC_ATTR.money = 1e9;
 		STATIC_ATTR.gems = 77L;
 		STATIC_ATTR.sunstones = 0;
-		Mercenaries.mercs_count[0] = 50;
 		STATIC_ATTR.click_damage_level = 40;
 		STATIC_ATTR.rain_of_blades_level = 5;
 		double sunstones = STATIC_ATTR.you_will_get_sunstones();
@@ -34,6 +33,7 @@ public class RebornTests
 		Assert.True(Game.Find("ResetWarning").activeSelf);
 		Assert.False(Game.Get<AudioSource>("sound_rebornpressedloop").isPlaying);
 
+		Mercenaries.mercs_count[0] = 50;
 		Game.Press("ResetPlate", "confirm_reset");
 		Assert.False(Game.Find("ResetWarning").activeSelf);
 		Assert.Equal(90.0, sunstones);

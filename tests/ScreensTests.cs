@@ -7,7 +7,7 @@ using Xunit;
 
 public class ScreensTests
 {
-	public ScreensTests() { Game.Boot(); }
+	public ScreensTests() { Game.Start(); }
 
 	static string Shown(Action show)
 	{

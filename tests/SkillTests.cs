@@ -6,7 +6,7 @@ public class SkillTests
 {
 	public SkillTests()
 	{
-		Game.Boot();
+		Game.Start();
 		Game.Find("FingerContent").SetActive(true);
 		Array.Clear(Mercenaries.mercs_count, 0, 17);
 		Array.Clear(STATIC_ATTR.tapgun_bonuses_bought_flags, 0, 10);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests
 {
-	public StartTests() { Game.Boot(); }
+	public StartTests() { Game.Start(); }
 
 	[Fact]
 	public void LoadingSceneOpensTheMainSceneAndUnloadsItself()

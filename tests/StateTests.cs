@@ -6,7 +6,7 @@ using Xunit;
 
 public class StateTests
 {
-	public StateTests() { Game.Boot(); }
+	public StateTests() { Game.Start(); }
 
 	[Fact]
 	public void ProgressSavedByTheGameComesBackOnLoadAndInTheNextRun()
