@@ -20,7 +20,6 @@ namespace UnityEngine
 		[NonSerialized] public Dictionary<string, int> triggers = new Dictionary<string, int>();
 
 		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { return ints.TryGetValue(name, out var v) ? v : 0; }
 		public void SetTrigger(string name) { triggers[name] = (triggers.TryGetValue(name, out var n) ? n : 0) + 1; }
 	}
 

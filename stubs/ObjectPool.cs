@@ -39,6 +39,4 @@ public static class ObjectPool
 		obj.SetActive(false);
 		if (!list.Contains(obj)) list.Add(obj);
 	}
-
-	public static void Recycle<T>(this T obj) where T : Component { obj.gameObject.Recycle(); }
 }

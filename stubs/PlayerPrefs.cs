@@ -26,7 +26,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Keys()[key] = value.ToString(CultureInfo.InvariantCulture); }
-		public static void SetFloat(string key, float value) { Keys()[key] = value.ToString("R", CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Keys()[key] = value; }
 
 		public static int GetInt(string key, int defaultValue = 0)
@@ -34,14 +33,8 @@ namespace UnityEngine
 			return Keys().TryGetValue(key, out var s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0)
-		{
-			return Keys().TryGetValue(key, out var s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "") { return Keys().TryGetValue(key, out var s) ? s : defaultValue; }
 		public static bool HasKey(string key) { return Keys().ContainsKey(key); }
-		public static void DeleteAll() { Keys().Clear(); }
 
 		public static void Save()
 		{
