@@ -233,6 +233,7 @@ public static partial class MainScene
 			qs[i] = off(image("SkillQuestion" + i, questions).gameObject);
 		}
 		icons.GetComponent<check_skills_icons>().question_icons = qs;
+		plates_event_agregator.OnMoneyChange += icons.GetComponent<check_skills_icons>().OnEnable;
 
 		GameObject upgradeinfo = off(ui("MercUpgradeInfo", canvas, typeof(Image), typeof(MercUpgradeInfo)));
 		st.mercupgradeinfo = upgradeinfo.GetComponent<MercUpgradeInfo>();
@@ -259,11 +260,11 @@ public static partial class MainScene
 			side.side_buttons[i].inactive = new Sprite();
 		}
 		side.swords_content = ui("SwordsContent", canvas);
-		side.skillz_content = ui("SkillsContent", canvas);
-		side.finger_content = ui("FingerContent", canvas);
-		side.stars_content = ui("StarsContent", canvas);
-		side.statistics_content = ui("StatisticsContent", canvas);
-		side.bag_content = ui("BagContent", canvas);
+		side.skillz_content = off(ui("SkillsContent", canvas));
+		side.finger_content = off(ui("FingerContent", canvas));
+		side.stars_content = off(ui("StarsContent", canvas));
+		side.statistics_content = off(ui("StatisticsContent", canvas));
+		side.bag_content = off(ui("BagContent", canvas));
 
 		content_sword_showhide sword = ui("content_sword", side.swords_content.transform, typeof(content_sword_showhide)).GetComponent<content_sword_showhide>();
 		sword.top_middle_point = at(ui("SwordTop", side.swords_content.transform), 0, 10000).transform;
@@ -272,7 +273,7 @@ public static partial class MainScene
 		for (int i = 0; i < 17; i++)
 			sword.pplz_plates[i] = merc_plate(i, sword.transform, windows[i], mercs);
 
-		pplz_plate(side.skillz_content.transform, old_body);
+		pplz_plate older = pplz_plate(side.skillz_content.transform, old_body);
 
 		// the tap skills' plates and TapGun
 		TapGunSkills tapgun = off(image("TapGunSkills", canvas, typeof(TapGunSkills)).gameObject).GetComponent<TapGunSkills>();
@@ -368,6 +369,7 @@ public static partial class MainScene
 		plates_event_agregator agr = ui("PlatesEventAgregator", canvas, typeof(plates_event_agregator)).GetComponent<plates_event_agregator>();
 		agr.pplzplates = sword.pplz_plates;
 		agr.tapskillsplates = finger.skills_plate;
+		agr.older_pplzplates = new[] { older };
 		agr.mercsskillplates_parents = new Transform[17];
 		for (int i = 0; i < 17; i++)
 			agr.mercsskillplates_parents[i] = windows[i].transform;

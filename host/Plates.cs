@@ -122,7 +122,7 @@ public static partial class MainScene
 		}
 	}
 
-	static void pplz_plate(Transform parent, GameObject body)
+	static pplz_plate pplz_plate(Transform parent, GameObject body)
 	{
 		const string n = "PplzPlate";
 		pplz_plate p = image(n, parent, typeof(pplz_plate)).GetComponent<pplz_plate>();
@@ -158,6 +158,7 @@ public static partial class MainScene
 			ui(s + "Descr", p.full_string[i].transform);
 			text(s + "Cost", image(s + "Buy", p.full_string[i].transform, typeof(Button)).transform);
 		}
+		return p;
 	}
 
 	static void achievement(int i, Transform parent)

@@ -47,6 +47,8 @@ static class Program
 		}
 		if (w[0] == "tap")
 			Engine.Tap(g);
+		else if (w.Length == 3 && w[1] == "SetActive")
+			g.SetActive(bool.Parse(w[2]));
 		else if (w.Length == 2)
 			g.SendMessage(w[1]);
 		else

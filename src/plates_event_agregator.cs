@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public class plates_event_agregator : MonoBehaviour {
 
 	public MercPlate[] pplzplates;
+	public pplz_plate[] older_pplzplates;
 	public tap_skills_plate[] tapskillsplates;
 	public Transform[] mercsskillplates_parents;
 	public content_finger_showhide finger;
@@ -29,6 +30,9 @@ public class plates_event_agregator : MonoBehaviour {
 		for(int i=0;i<tapskillsplates.Length;i++)
 		{OnMoneyChange += (tapskillsplates[i].check_tapskillsplate_state);}
 
+		for(int i=0;i<older_pplzplates.Length;i++)
+		{CheckSoldiers += (older_pplzplates[i].check_pplz_plate_states); DamageOFF += (older_pplzplates[i].damageOff);}
+
 		int lol = 0;
 		for(int i=0;i<mercsskillplates_parents.Length;i++)
 		{
@@ -51,6 +55,7 @@ public class plates_event_agregator : MonoBehaviour {
 		OnMoneyChange();
 		UpdateMercsPlates();
 		UpdateMercsSkillPlates();
+		CheckSoldiers();
 
 		SaveLoad.LoadGame();
 	}

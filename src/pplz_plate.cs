@@ -159,8 +159,6 @@ public class pplz_plate : MonoBehaviour
 		}
 
 		loadcount();
-		plates_event_agregator.CheckSoldiers += check_pplz_plate_states;
-		plates_event_agregator.DamageOFF += damageOff;
 	}
 	void Update ()
 	{

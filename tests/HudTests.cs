@@ -28,16 +28,23 @@ public class HudTests
 	}
 
 	[Fact]
-	public void SideButtonGoesInactiveWhenItsContentCloses()
+	public void SideMenuOpensOneContentAndTheSideButtonsFollow()
 	{
-		GameObject content = Game.Find("SwordsContent");
-		side_buttons_imgchng button = Game.Get<side_buttons_imgchng>("SideButton0");
-		content.SetActive(false);
+		string[] contents = { "SwordsContent", "SkillsContent", "FingerContent", "StarsContent", "StatisticsContent", "BagContent" };
+		foreach (string c in contents)
+			Game.Find(c).SetActive(c == "SkillsContent");	// what the host's `NAME SetActive true|false` does
 		Engine.Frame();
-		Assert.Same(button.inactive, button.GetComponent<Image>().sprite);
-		content.SetActive(true);
+		for (int i = 0; i < 6; i++)
+		{
+			side_buttons_imgchng button = Game.Get<side_buttons_imgchng>("SideButton" + i);
+			Assert.Same(i == 1 ? button.active : button.inactive, button.GetComponent<Image>().sprite);
+		}
+		Assert.True(Game.Find("PplzPlateLvl").activeInHierarchy);
+		Assert.False(Game.Find("MercPlate0Lvl").activeInHierarchy);
+		Game.Find("SkillsContent").SetActive(false);
+		Game.Find("SwordsContent").SetActive(true);
 		Engine.Frame();
-		Assert.Same(button.active, button.GetComponent<Image>().sprite);
+		Assert.Same(Game.Get<side_buttons_imgchng>("SideButton0").active, Game.Get<Image>("SideButton0").sprite);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -86,6 +93,7 @@ public class HudTests
 	[Fact]
 	public void CreditsScrollWhileNotHeld()
 	{
+		Game.Find("StatisticsContent").SetActive(true);
 		GameObject credits = Game.Find("Credits");
 		RectTransform rect = credits.GetComponent<credits_move>().rect;
 		credits.SetActive(false);

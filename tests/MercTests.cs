@@ -91,6 +91,7 @@ public class MercTests
 	[Fact]
 	public void OlderPlateBuysLevelsAndSkillsAndHandlesTheSoldierEvents()
 	{
+		Game.Find("SkillsContent").SetActive(true);
 		pplz_plate p = Game.Get<pplz_plate>("PplzPlate");
 		p.count = 0;
 		STATIC_ATTR.money = 1000.0;

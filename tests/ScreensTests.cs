@@ -22,6 +22,7 @@ public class ScreensTests
 	[Fact]
 	public void AchievementFollowsItsCounterAndClaimPaysGemsAndReportsToGooglePlay()
 	{
+		Game.Find("StarsContent").SetActive(true);
 		Social.localUser.Authenticate(ok => { });
 		PlayGamesPlatform.Instance.progress.Clear();
 		STATIC_ATTR.nextGemRewardClaimIndex[0] = 0;
@@ -100,6 +101,7 @@ public class ScreensTests
 	[Fact]
 	public void GemShopPacksFollowTheLevelsRewardAndPlatesShowOnScreenOnly()
 	{
+		Game.Find("BagContent").SetActive(true);
 		STATIC_ATTR.level = 30;
 		Engine.Play(1.1f);
 		double unit = spawner.count_x1_reward_for_ads();

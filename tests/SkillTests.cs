@@ -170,13 +170,15 @@ public class SkillTests
 	}
 
 	[Fact]
-	public void SkillIconsShowTheBoughtSkills()
+	public void SkillIconShowsOnceTheSkillIsBought()
 	{
-		STATIC_ATTR.rain_of_blades_level = 1;
+		STATIC_ATTR.rain_of_blades_level = 0;
 		STATIC_ATTR.vorpal_sword_level = 0;
-		GameObject icons = Game.Find("SkillIcons");
-		icons.SetActive(false);
-		icons.SetActive(true);
+		STATIC_ATTR.money = 1e6;
+		Engine.Frame();
+		Assert.False(Game.Find("SkillIcon0").activeSelf);
+		Game.Press("TapSkillPlate2", "buy_button_function");
+		Engine.Frame();
 		Assert.True(Game.Find("SkillIcon0").activeSelf);
 		Assert.False(Game.Find("SkillQuestion0").activeSelf);
 		Assert.False(Game.Find("SkillIcon1").activeSelf);
