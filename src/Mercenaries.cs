@@ -66,7 +66,7 @@ public class Mercenaries : MonoBehaviour {
 		allmercs_damage = 0;
 		for (int i = 0; i < 17; i++) {
 			double baseprice = mercs_baseprices[i, mercs_incarnation[i]];
-			double one_level = mercs_basedamage[i, mercs_incarnation[i]] * (1 + own[i] / 100) * (1 + sums[1] / 100)
+			double one_level = mercs_basedamage[i, mercs_incarnation[i]] * (100 + own[i]) * (100 + sums[1]) / 10000
 								* (STATIC_ATTR.call_to_arms_multiplier != 0 ? STATIC_ATTR.call_to_arms_multiplier : 1);
 			mercs_damage[i] = mercs_count[i] * one_level;
 			mercs_nextdamage[i] = (mercs_count[i] + 1) * one_level;

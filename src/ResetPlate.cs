@@ -59,6 +59,9 @@ public class ResetPlate : MonoBehaviour {
 
 		Array.Clear(STATIC_ATTR.tapgun_bonuses_bought_flags, 0, STATIC_ATTR.tapgun_bonuses_bought_flags.Length);
 		STATIC_ATTR.tapgun_pplzdamage_bonus_percent = 0;
+		content_sword_showhide.count = 0;
+		content_finger_showhide.count = 0;
+		plates_event_agregator.PplzDamageOffNow();
 
 		reborn_sound.Playrebornsound();
 		reset_warning.SetActive(false);

@@ -19,6 +19,8 @@ public static class SaveLoad {
 		set_ints("mercs_count", Mercenaries.mercs_count);
 		set_ints("mercs_incarnation", Mercenaries.mercs_incarnation);
 		set_ints("mercs_passiveskillsboughtflags", Mercenaries.mercs_passiveskillsboughtflags);
+		foreach (pplz_plate p in UnityEngine.Object.FindObjectsOfType<pplz_plate>(true))
+			PlayerPrefs.SetInt("pplz_plate_count" + p.pplz_plate_index, p.count);
 
 		PlayerPrefs.SetInt("click_damage_level", STATIC_ATTR.click_damage_level);
 		set_double("click_damage", STATIC_ATTR.click_damage);
@@ -81,6 +83,10 @@ public static class SaveLoad {
 		get_ints("mercs_count", Mercenaries.mercs_count);
 		get_ints("mercs_incarnation", Mercenaries.mercs_incarnation);
 		get_ints("mercs_passiveskillsboughtflags", Mercenaries.mercs_passiveskillsboughtflags);
+		foreach (pplz_plate p in UnityEngine.Object.FindObjectsOfType<pplz_plate>(true)) {
+			p.count = PlayerPrefs.GetInt("pplz_plate_count" + p.pplz_plate_index);
+			p.loadcount();
+		}
 
 		STATIC_ATTR.click_damage_level = PlayerPrefs.GetInt("click_damage_level");
 		STATIC_ATTR.click_damage = get_double("click_damage");

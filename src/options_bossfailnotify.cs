@@ -40,5 +40,6 @@ public class options_bossfailnotify : MonoBehaviour {
 
 		img.sprite = sprites[STATIC_ATTR.always_continue_flag]; 
 		txt.text = "Autocontinue: " + values[STATIC_ATTR.always_continue_flag];
+		plates_event_agregator.saveflag = 1;
 	}
 }

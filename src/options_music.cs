@@ -35,5 +35,6 @@ public class options_music : MonoBehaviour {
 
 		img.sprite = sprites[STATIC_ATTR.music]; 
 		txt.text = "Music: "+values[STATIC_ATTR.music];
+		plates_event_agregator.saveflag = 1;
 	}
 }

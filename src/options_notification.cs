@@ -40,5 +40,6 @@ public class options_notification : MonoBehaviour {
 
 		img.sprite = sprites[STATIC_ATTR.show_warnings_flag]; 
 		txt.text = "Notifications: " + values[STATIC_ATTR.show_warnings_flag];
+		plates_event_agregator.saveflag = 1;
 	}
 }

@@ -35,5 +35,6 @@ public class options_quality : MonoBehaviour {
 		
 		img.sprite = sprites[STATIC_ATTR.fps_limit]; 
 		txt.text = "Quality: "+values[STATIC_ATTR.fps_limit];
+		plates_event_agregator.saveflag = 1;
 	}
 }

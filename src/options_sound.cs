@@ -35,5 +35,6 @@ public class options_sound : MonoBehaviour {
 
 		img.sprite = sprites[STATIC_ATTR.sound]; 
 		txt.text = "Sound: "+values[STATIC_ATTR.sound];
+		plates_event_agregator.saveflag = 1;
 	}
 }

@@ -364,6 +364,7 @@ public class pplz_plate : MonoBehaviour
 				else
 					self_damage_multiplier += 4;
 			}
+			damage = count * BaseDMG * self_damage_multiplier;
 			dmg_text.text = damage_to_string(damage) + " DPS";
 
 			price = _price(1);
@@ -417,6 +418,7 @@ public class pplz_plate : MonoBehaviour
 					}
 				}
 			}
+			damage = count * BaseDMG * self_damage_multiplier;
 			dmg_text.text = damage_to_string(damage) + " DPS";
 
 			price = _price(1);
@@ -697,6 +699,8 @@ public class pplz_plate : MonoBehaviour
 	public void loadcount()
 	{
 		damage_off_flag = 0;
+		damage = count * BaseDMG * self_damage_multiplier;
+		dmg_text.text = damage_to_string(damage) + " DPS";
 
 		if(count > 0)
 			Ppl.gameObject.SetActive(true);

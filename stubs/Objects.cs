@@ -18,11 +18,11 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return Engine.Copy(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Engine.Copy(original, position, rotation); }
 
-		public static T[] FindObjectsOfType<T>() where T : Object
+		public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
 		{
 			var l = new List<T>();
 			foreach (var c in Engine.comps)
-				if (c is T t && !c.destroyed && c.gameObject.activeInHierarchy) l.Add(t);
+				if (c is T t && !c.destroyed && (includeInactive || c.gameObject.activeInHierarchy)) l.Add(t);
 			return l.ToArray();
 		}
 	}

@@ -101,6 +101,11 @@ public class MercTests
 		Game.Press("PplzPlate", "buy", 10);
 		Money(842);
 		Assert.Equal("Lvl. 11", Game.Text("PplzPlateLvl"));
+		Assert.Equal("22 DPS", Game.Text("PplzPlateDamage"));
+		p.count = 0;
+		SaveLoad.LoadGame();
+		Assert.Equal("Lvl. 11", Game.Text("PplzPlateLvl"));
+		Assert.Equal("22 DPS", Game.Text("PplzPlateDamage"));
 		Game.Press("PplzPlate", "Open_Skills");
 		Assert.True(Game.Find("PplzSkills").activeInHierarchy);
 		Assert.Equal("139", Game.Text("PplzSkillString0Cost"));
@@ -112,9 +117,6 @@ public class MercTests
 		STATIC_ATTR.money = 0.0;
 		Game.Find("PlatesEventAgregator").SendMessage("ISaidCheckSoldierNow");
 		Assert.False(Game.Find("PplzPlateButton").activeSelf);
-		p.damage = 7;
-		plates_event_agregator.PplzDamageOffNow();
-		Assert.Equal(0, p.damage);
 		Assert.Empty(Engine.errors);
 	}
 

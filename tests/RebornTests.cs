@@ -34,7 +34,14 @@ public class RebornTests
 		Assert.False(Game.Get<AudioSource>("sound_rebornpressedloop").isPlaying);
 
 		Mercenaries.mercs_count[0] = 50;
+		STATIC_ATTR.maximum_money = 1e9;
+		Game.Press("PplzPlate", "buy", 10);
+		Assert.True(Game.Find("MercPlate5").activeSelf);
 		Game.Press("ResetPlate", "confirm_reset");
+		Engine.Frame();
+		Assert.True(Game.Find("MercPlate0").activeSelf);
+		Assert.False(Game.Find("MercPlate1").activeSelf || Game.Find("TapSkillPlate3").activeSelf);
+		Assert.Equal(0, Game.Get<pplz_plate>("PplzPlate").damage);
 		Assert.False(Game.Find("ResetWarning").activeSelf);
 		Assert.Equal(90.0, sunstones);
 		Assert.Equal(sunstones, STATIC_ATTR.sunstones);

@@ -119,7 +119,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void OptionsCycleWithTheirTextsAndAreKeptByASave()
+	public void OptionsCycleWithTheirTextsAndAreKeptByTheNextLoad()
 	{
 		STATIC_ATTR.music = 3;
 		STATIC_ATTR.sound = 2;
@@ -136,13 +136,11 @@ public class ScreensTests
 		Assert.Equal("Notifications: Off", Game.Text("OptionsNotificationText"));
 		Game.Press("OptionsAutocontinue", "change_bossfailnotify");
 		Assert.Equal("Autocontinue: On", Game.Text("OptionsAutocontinueText"));
-		SaveLoad.SaveGame();
-		Game.Press("OptionsMusic", "change_music");
-		Game.Press("OptionsSound", "change_sound");
-		Game.Press("OptionsQuality", "change_quality");
-		Game.Press("OptionsNotification", "change_notifications");
-		Game.Press("OptionsAutocontinue", "change_bossfailnotify");
-		Assert.Equal("Sound: Off", Game.Text("OptionsSoundText"));
+		STATIC_ATTR.music = STATIC_ATTR.sound = STATIC_ATTR.fps_limit = 1;	// not saved
+		STATIC_ATTR.show_warnings_flag = 1;
+		STATIC_ATTR.always_continue_flag = 0;
+		Engine.Frame();
+		Assert.Equal("Sound: Low", Game.Text("OptionsSoundText"));
 		SaveLoad.LoadGame();
 		Engine.Frame();
 		Assert.Equal(new[] { 0, 3, 0, 0, 1 }, new[] { STATIC_ATTR.music, STATIC_ATTR.sound, STATIC_ATTR.fps_limit, STATIC_ATTR.show_warnings_flag, STATIC_ATTR.always_continue_flag });
