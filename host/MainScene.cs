@@ -220,6 +220,9 @@ public static partial class MainScene
 		ml.Monster_5 = ms[5]; ml.Monster_6 = ms[6]; ml.Monster_7 = ms[7]; ml.Monster_8 = ms[8]; ml.Monster_9 = ms[9];
 		ml.Monster_10 = ms[10]; ml.Monster_Boss = ms[11]; ml.Monster_Bossdone = ms[12];
 		image("LevelRound", canvas, typeof(level_round_anim));
+		// the arrows beside it: buttons wired to ChangeLevel change_level -1 and 1
+		image("LevelLeft", canvas, typeof(Button));
+		image("LevelRight", canvas, typeof(Button));
 		ui("ScaleGui", canvas, typeof(scale_gui));
 		image("AchievementIcon", canvas, typeof(achievement_icon));
 
@@ -335,7 +338,7 @@ public static partial class MainScene
 		option<options_notification>("OptionsNotification", options).sprites = sprites(2);
 		option<options_bossfailnotify>("OptionsAutocontinue", options).sprites = sprites(2);
 
-		// level jump buttons, in their panel
+		// level jump buttons, in their panel, wired to ChangeLevel change_level -10, -100, 10 and 100
 		GameObject clp = ui("ChangeLevelPanel", canvas, typeof(enablerdisablerforchangelevel));
 		clp.GetComponent<enablerdisablerforchangelevel>().ObjectForEnableDisable = off(ui("ChangeLevelBlocker", canvas));
 		changelevelcontroller clc = ui("ChangeLevel", clp.transform, typeof(changelevelcontroller)).GetComponent<changelevelcontroller>();

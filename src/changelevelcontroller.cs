@@ -97,4 +97,11 @@ public class changelevelcontroller : MonoBehaviour
             showtimer -= Time.deltaTime;
         }
     }
+
+    public void change_level(int n)
+    {
+        STATIC_ATTR.level = Mathf.Clamp(STATIC_ATTR.level + n, 1, STATIC_ATTR.max_level);
+        left_or_right = n < 0 ? 0 : 1;
+        showtimer = 3;
+    }
 }

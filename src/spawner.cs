@@ -35,8 +35,10 @@ public class spawner : MonoBehaviour {
 			}
 			new_monster();
 		}
-		if (hp_level != STATIC_ATTR.level)
+		if (hp_level != STATIC_ATTR.level) {
+			monsters_killed = 0;
 			new_monster();
+		}
 	}
 
 	void new_monster () {

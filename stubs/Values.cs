@@ -93,6 +93,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * (t < 0 ? 0 : t > 1 ? 1 : t); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 	}
 
 	public static class Random

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,23 +8,30 @@ public class HudTests
 	public HudTests() { Game.Start(); }
 
 	[Fact]
-	public void LevelButtonsShowTheLevelsAllowedWhileTheirTimerRuns()
+	public void LevelStepShowsItsSidesJumpsForThreeSecondsAndJumpsStayWithinTheLevelsReached()
 	{
-		STATIC_ATTR.max_level = 150;
-		STATIC_ATTR.level = 120;
-		changelevelcontroller.left_or_right = 0;
-		changelevelcontroller.showtimer = 0.5f;
+		STATIC_ATTR.max_level = 200;
+		STATIC_ATTR.level = 52;
+		spawner.monsters_killed = 4;
 		Engine.Frame();
-		Assert.Equal("110", Game.Text("LevelLeft10Text"));
-		Assert.Equal("20", Game.Text("LevelLeft100Text"));
-		Assert.False(Game.Find("LevelRight10").activeSelf);
-		changelevelcontroller.left_or_right = 1;
-		Engine.Frame();
+		Game.Press("ChangeLevel", "change_level", -1);
+		Assert.Equal(51, STATIC_ATTR.level);
+		Assert.Equal("41", Game.Text("LevelLeft10Text"));
+		Assert.False(Game.Find("LevelLeft100").activeSelf || Game.Find("LevelRight10").activeSelf);
+		Assert.Equal(10, STATIC_ATTR.check_or_change_counter);
+		Game.Press("ChangeLevel", "change_level", -10);
+		Assert.Equal(41, STATIC_ATTR.level);
+		Assert.Equal(Math.Ceiling(10 * Math.Pow(1.15, 40)), spawner.monster_hp);
+		Game.Press("ChangeLevel", "change_level", 1);
 		Assert.False(Game.Find("LevelLeft10").activeSelf);
-		Assert.Equal("130", Game.Text("LevelRight10Text"));
-		Assert.False(Game.Find("LevelRight100").activeSelf);
-		Engine.Play(0.5f);
+		Assert.Equal("52", Game.Text("LevelRight10Text"));
+		Assert.Equal("142", Game.Text("LevelRight100Text"));
+		Engine.Play(3.1f);
 		Assert.False(Game.Find("LevelRight10").activeSelf);
+		Game.Press("ChangeLevel", "change_level", -100);
+		Assert.Equal(1, STATIC_ATTR.level);
+		Game.Press("ChangeLevel", "change_level", 1000);
+		Assert.Equal(200, STATIC_ATTR.level);
 		Assert.Empty(Engine.errors);
 	}
 
