@@ -321,7 +321,7 @@ public static partial class MainScene
 		gcc.zoundsOfCoins = packs[4];
 
 		// daily reward
-		dailyreward_plate daily = image("DailyReward", canvas, typeof(dailyreward_plate), typeof(closeIfNextLevelAnimationON)).GetComponent<dailyreward_plate>();
+		dailyreward_plate daily = off(image("DailyReward", canvas, typeof(dailyreward_plate), typeof(closeIfNextLevelAnimationON)).gameObject).GetComponent<dailyreward_plate>();
 		daily.bonusDays = new GameObject[5];
 		daily.bonus_texts = new Text[5];
 		for (int i = 0; i < 5; i++)

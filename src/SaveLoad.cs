@@ -67,8 +67,10 @@ public static class SaveLoad {
 	}
 
 	public static void LoadGame() {
-		if (!PlayerPrefs.HasKey("money"))
+		if (!PlayerPrefs.HasKey("money")) {
+			daily_reward();
 			return;
+		}
 
 		STATIC_ATTR.money = get_double("money");
 		STATIC_ATTR.gems = (long)get_double("gems");
@@ -129,6 +131,27 @@ public static class SaveLoad {
 		STATIC_ATTR.fps_limit = PlayerPrefs.GetInt("fps_limit");
 		STATIC_ATTR.show_warnings_flag = PlayerPrefs.GetInt("show_warnings_flag");
 		STATIC_ATTR.always_continue_flag = PlayerPrefs.GetInt("always_continue_flag");
+		daily_reward();
+	}
+
+	// none if taken today, the day after yesterday's, else day 1
+	static void daily_reward() {
+		string taken = PlayerPrefs.GetString("dailyreward_date");
+		dailyreward_plate.bonus_day_number = taken == day_string(0) ? 0 : taken == day_string(1) ? PlayerPrefs.GetInt("dailyreward_day") % 5 + 1 : 1;
+		foreach (dailyreward_plate p in UnityEngine.Object.FindObjectsOfType<dailyreward_plate>(true)) {
+			p.gameObject.SetActive(dailyreward_plate.bonus_day_number != 0);
+			p.UpdateNow();
+		}
+	}
+
+	public static void daily_reward_taken(int day) {
+		PlayerPrefs.SetString("dailyreward_date", day_string(0));
+		PlayerPrefs.SetInt("dailyreward_day", day);
+		PlayerPrefs.Save();
+	}
+
+	static string day_string(int days_ago) {
+		return DateTime.Today.AddDays(-days_ago).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 	}
 
 	static void set_double(string key, double value) {

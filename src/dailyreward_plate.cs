@@ -129,6 +129,7 @@ public class dailyreward_plate : MonoBehaviour {
 			break;
 
 		}
+		SaveLoad.daily_reward_taken(bonus_day_number);
 
 		Debug.Log ("Reward gets");
 	}//END of get_reward

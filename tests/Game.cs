@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,6 +39,22 @@ public static class Game
 		Engine.Frame();
 		for (int i = 0; i < 400 && UnityEngine.Object.FindObjectsOfType<coin>().Length > 0; i++)
 			Engine.Frame(); // the coins on screen land
+	}
+
+	// The start in its own process on a PlayerPrefs file, given these commands: what it printed.
+	public static string Host(string prefs, string commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" \"" + prefs + "\"");
+		start.RedirectStandardInput = true;
+		start.RedirectStandardOutput = true;
+		using (Process host = Process.Start(start))
+		{
+			host.StandardInput.Write(commands);
+			host.StandardInput.Close();
+			string shown = host.StandardOutput.ReadToEnd();
+			host.WaitForExit();
+			return shown;
+		}
 	}
 
 	public static GameObject Find(string name)

@@ -68,33 +68,54 @@ public class ScreensTests
 		Assert.Empty(Engine.errors);
 	}
 
+	static string Day(int days_ago) { return DateTime.Today.AddDays(-days_ago).ToString("yyyy-MM-dd"); }
+
 	[Fact]
-	public void DailyRewardShowsAndPaysCoinsGemsOrSunstonesByDay()
+	public void DailyRewardAfterYesterdaysShowsTheNextDayAndIsTakenOncePerDay()
 	{
-		Game.Find("DailyReward").SetActive(true);
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, "dailyreward_date\t" + Day(1) + "\ndailyreward_day\t2\n");
+		string shown = Game.Host(file, "wait 12\nshow\nDailyReward get_reward\nwait 1\n");
+		Assert.Contains("DailyRewardDay3Text: 10\n", shown);
+		Assert.Contains("gems\t10\n", File.ReadAllText(file));
+		Assert.DoesNotContain("DailyReward", Game.Host(file, "wait 12\nshow\n"));
+		File.Delete(file);
+	}
+
+	// a save whose reward was taken that many days ago on that day, loaded
+	static void Taken(int days_ago, int day)
+	{
+		PlayerPrefs.SetString("dailyreward_date", Day(days_ago));
+		PlayerPrefs.SetInt("dailyreward_day", day);
+		SaveLoad.LoadGame();
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void DailyRewardPaysCoinsGemsOrSunstonesByDayAndStartsAgainAfterDayFiveOrADayMissed()
+	{
 		STATIC_ATTR.money = 0.0;
 		STATIC_ATTR.gems = 0L;
 		STATIC_ATTR.sunstones = 0;
 		STATIC_ATTR.level = STATIC_ATTR.achvmnt_maxlevel = 1;
 		Engine.Frame();
-		dailyreward_plate.bonus_day_number = 1;
+		SaveLoad.SaveGame();
+		Taken(2, 3);
 		double coins = spawner.count_x1_reward_for_ads() * 50;
-		Game.Press("DailyReward", "UpdateNow");
-		Assert.True(Game.Find("DailyRewardDay1").activeSelf);
+		Assert.True(Game.Find("DailyRewardDay1").activeInHierarchy);
 		Assert.Equal(coins.ToString("0"), Game.Text("DailyRewardDay1Text"));
-		Game.Find("DailyReward").SendMessage("get_reward");
-		Assert.Equal(coins, (double)STATIC_ATTR.money);
-		dailyreward_plate.bonus_day_number = 3;
-		Game.Press("DailyReward", "UpdateNow");
+		Game.Press("DailyReward", "get_reward");
+		MercTests.Money(coins);
+		Taken(0, 1);
+		Assert.False(Game.Find("DailyReward").activeSelf);
+		Taken(1, 4);
+		Assert.True(Game.Find("DailyRewardDay5").activeInHierarchy);
 		Assert.False(Game.Find("DailyRewardDay1").activeSelf);
-		Assert.Equal("10", Game.Text("DailyRewardDay3Text"));
-		Game.Find("DailyReward").SendMessage("get_reward");
-		Assert.Equal(10L, (long)STATIC_ATTR.gems);
-		dailyreward_plate.bonus_day_number = 5;
-		Game.Press("DailyReward", "UpdateNow");
 		Game.Press("DailyReward", "get_reward");
 		Assert.Equal("10000", Game.Text("DailyRewardDay5Text"));
 		Assert.Equal(10000, STATIC_ATTR.sunstones);
+		Taken(1, 5);
+		Assert.True(Game.Find("DailyRewardDay1").activeInHierarchy);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -25,18 +24,9 @@ public class StateTests
 
 		string file = Path.GetTempFileName();
 		File.Copy(PlayerPrefs.file, file, true);
-		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "host.dll") + "\" \"" + file + "\"");
-		start.RedirectStandardInput = true;
-		start.RedirectStandardOutput = true;
-		using (Process host = Process.Start(start))
-		{
-			host.StandardInput.Write("wait 12\nshow\n");
-			host.StandardInput.Close();
-			string shown = host.StandardOutput.ReadToEnd();
-			host.WaitForExit();
-			Assert.Contains("MercPlate3Lvl: Lvl. 42\n", shown);
-			Assert.DoesNotContain("MoneyText: 0\n", shown);
-		}
+		string shown = Game.Host(file, "wait 12\nshow\n");
+		Assert.Contains("MercPlate3Lvl: Lvl. 42\n", shown);
+		Assert.DoesNotContain("MoneyText: 0\n", shown);
 		File.Delete(file);
 		Mercenaries.mercs_count[3] = 0;
 	}
