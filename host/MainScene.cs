@@ -167,6 +167,7 @@ public static partial class MainScene
 		spawner sp = spwn.GetComponent<spawner>();
 		sp.coin_prefab = coin_prefab;
 		sp.boss_sound = boss;
+		sp.growl = growl;
 
 		Mercenaries mercs = obj("Mercenaries", null, typeof(Mercenaries)).GetComponent<Mercenaries>();
 		mercs.mercs_skillicons = sprites(7);

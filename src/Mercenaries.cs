@@ -18,6 +18,8 @@ public class Mercenaries : MonoBehaviour {
 	public static float crit_chance;
 	public static float coins_FromAllmltpr = 1;
 	public static float coins_FromBossesAndChestsmltpr = 1;
+	public static float crit_damage_mltpr = 1;
+	public static float boss_damage_mltpr = 1;
 
 	public Sprite[] mercs_skillicons;
 	private pplz pplz_controller;
@@ -62,6 +64,8 @@ public class Mercenaries : MonoBehaviour {
 		crit_chance = (float)sums[3];
 		coins_FromAllmltpr = 1 + (float)sums[5] / 100;
 		coins_FromBossesAndChestsmltpr = 1 + (float)sums[6] / 100;
+		crit_damage_mltpr = 1 + (float)sums[4] / 100;
+		boss_damage_mltpr = 1 + (float)sums[2] / 100;
 
 		allmercs_damage = 0;
 		for (int i = 0; i < 17; i++) {

@@ -134,7 +134,7 @@ public class pplz : MonoBehaviour {
                 if (pplz_[i].gameObject.activeInHierarchy == true) { check++; }
             }
             STATIC_ATTR.soldiertypes_amount = check;
-            complex_damage = Mercenaries.allmercs_damage / 52;
+            complex_damage = Mercenaries.allmercs_damage / 52 * (STATIC_ATTR.level % 5 == 0 ? Mercenaries.boss_damage_mltpr : 1);
 
             hits_per_second2++;
             total_dmg_per_second2 += complex_damage;

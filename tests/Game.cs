@@ -39,6 +39,8 @@ public static class Game
 		Engine.Frame();
 		for (int i = 0; i < 400 && UnityEngine.Object.FindObjectsOfType<coin>().Length > 0; i++)
 			Engine.Frame(); // the coins on screen land
+		for (int i = 0; i < 200 && STATIC_ATTR.bosskiled_levelcomplete_flag == 1; i++)
+			Engine.Frame(); // a level's end plays out
 	}
 
 	// The start in its own process on a PlayerPrefs file, given these commands: what it printed.
@@ -55,6 +57,15 @@ public static class Game
 			host.WaitForExit();
 			return shown;
 		}
+	}
+
+	// the level's first monster, with full HP
+	public static void FreshMonster(int level)
+	{
+		STATIC_ATTR.level = level + 1;
+		Engine.Frame();
+		STATIC_ATTR.level = level;
+		Engine.Frame();
 	}
 
 	public static GameObject Find(string name)

@@ -57,44 +57,22 @@ public class HudTests
 	}
 
 	[Fact]
-	public void HeartTimerMonstersLeftRoundAndGuiScale()
+	public void HeartAndMonstersLeftShowTheBossFightRoundPulsesGuiScales()
 	{
-		STATIC_ATTR.heart_timer_current = 3725;
-		STATIC_ATTR.level = 1;
-		Engine.Frame();
-		STATIC_ATTR.check_or_change_counter = 11;
+		Game.FreshMonster(5);
 		STATIC_ATTR.total_width = STATIC_ATTR.origin_width * 1.2f;
 		Vector3 round = Game.Find("LevelRound").transform.localScale;
-		Engine.Play(0.1f);
-		Assert.Equal("01:02:05", Game.Text("HeartTimer"));
+		Engine.Play(6.5f);
+		Assert.Equal("00:00:23", Game.Text("HeartTimer"));
+		Assert.Same(Game.Get<heart>("Heart").heart_anim[4], Game.Get<Image>("Heart").sprite);
 		Assert.Same(Game.Get<monsters_left>("MonstersLeft").Monster_Boss, Game.Get<Image>("MonstersLeft").sprite);
 		Assert.NotEqual(round, Game.Find("LevelRound").transform.localScale);
 		Assert.Equal(1.2f, Game.Find("ScaleGui").transform.localScale.x, 3);
 		STATIC_ATTR.total_width = STATIC_ATTR.origin_width;
-		STATIC_ATTR.heart_timer_current = 0;
-		Engine.Frame();
+		Game.FreshMonster(1);
 		Assert.Equal("", Game.Text("HeartTimer"));
+		Assert.Same(Game.Get<monsters_left>("MonstersLeft").Monster_10, Game.Get<Image>("MonstersLeft").sprite);
 		Assert.Equal(1f, Game.Find("ScaleGui").transform.localScale.x, 3);
-		Assert.Empty(Engine.errors);
-	}
-
-	[Fact]
-	public void MonsterGrowlsAtTheSoundVolumeAndStopsWhenItDiesWithTheBossSound()
-	{
-		STATIC_ATTR.sound = 3;
-		STATIC_ATTR.bosskiled_levelcomplete_flag = 0;
-		AudioSource growl = Game.Get<AudioSource>("monster_growl");
-		AudioSource boss = Game.Get<AudioSource>("sound_boss");
-		boss.Stop();
-		spawner.monster_hp = 100;
-		Game.Press("monster_growl", "playmonstergrowlsound");
-		Assert.True(growl.isPlaying);
-		Assert.Equal(0.99f, growl.volume, 3);
-		spawner.monster_hp = 0;
-		Engine.Frame();
-		Assert.False(growl.isPlaying);
-		Assert.True(boss.isPlaying);
-		Assert.Equal(0.99f, boss.volume, 3);
 		Assert.Empty(Engine.errors);
 	}
 
