@@ -9,8 +9,7 @@ public class CombatTests
 	public CombatTests()
 	{
 		Game.Start();
-		STATIC_ATTR.click_damage_level = 1;
-		STATIC_ATTR.click_damage = AllPossibleStaticShit.get_tapdamage_value(1);
+		Game.TapDamage(1);
 	}
 
 	static int Coins() { return Object.FindObjectsOfType<coin>().Length; }
@@ -50,12 +49,6 @@ public class CombatTests
 		Engine.Tap();
 		Engine.Frame();
 		return hp - spawner.monster_hp;
-	}
-
-	static void TapDamage(int level)
-	{
-		STATIC_ATTR.click_damage_level = level;
-		STATIC_ATTR.click_damage = AllPossibleStaticShit.get_tapdamage_value(level);
 	}
 
 	[Fact]
@@ -115,7 +108,7 @@ public class CombatTests
 	public void TenthMonsterEndsTheLevelThenTheBossIsBeatenInTimeAndTheNextLevelFollows()
 	{
 		Game.FreshMonster(4);
-		TapDamage(200);
+		Game.TapDamage(200);
 		GameObject anim = Game.Find("NextLevelAnimation");
 		AudioSource sound = Game.Get<AudioSource>("sound_boss");
 		sound_boss clips = Game.Get<sound_boss>("sound_boss");
@@ -173,7 +166,7 @@ public class CombatTests
 	[Fact]
 	public void ChestMonsterCountsOnceWhenKilled()
 	{
-		TapDamage(200);
+		Game.TapDamage(200);
 		for (int i = 0; i < 300 && STATIC_ATTR.chest_monster_flag == 0; i++)
 			Game.FreshMonster(1);
 		Assert.Equal(1, STATIC_ATTR.chest_monster_flag);

@@ -59,6 +59,12 @@ public static class Game
 		}
 	}
 
+	public static void TapDamage(int level)
+	{
+		STATIC_ATTR.click_damage_level = level;
+		STATIC_ATTR.click_damage = AllPossibleStaticShit.get_tapdamage_value(level);
+	}
+
 	// the level's first monster, with full HP
 	public static void FreshMonster(int level)
 	{

@@ -19,16 +19,10 @@ public class SkillTests
 
 	static timer_for_tapskills timers { get { return Game.Get<timer_for_tapskills>("tapskills"); } }
 
-	static void tap_damage(int level)
-	{
-		STATIC_ATTR.click_damage_level = level;
-		STATIC_ATTR.click_damage = AllPossibleStaticShit.get_tapdamage_value(level);
-	}
-
 	[Fact]
 	public void TapDamageAndSkillPlatesBuyOneAndTenLevels()
 	{
-		tap_damage(1);
+		Game.TapDamage(1);
 		STATIC_ATTR.rain_of_blades_level = 0;
 		STATIC_ATTR.rain_of_blades_multiplier = 10;
 		STATIC_ATTR.money = 1e6;
@@ -58,7 +52,7 @@ public class SkillTests
 	[Fact]
 	public void PlatesRefuseWithoutMoney()
 	{
-		tap_damage(5);
+		Game.TapDamage(5);
 		STATIC_ATTR.rain_of_blades_level = 3;
 		STATIC_ATTR.money = 5.0;
 		Game.Press("TapSkillPlate1", "buy_button_function");
@@ -83,7 +77,7 @@ public class SkillTests
 	[Fact]
 	public void TapGunBonusBoughtAtItsTapDamageLevelAddsTheMercsShare()
 	{
-		tap_damage(9);
+		Game.TapDamage(9);
 		STATIC_ATTR.money = 1000.0;
 		Engine.Frame();
 		Game.Press("TapGunSkills", "ShowMe");
@@ -114,7 +108,7 @@ public class SkillTests
 	[Fact]
 	public void RainOfBladesAndWrathOfSkyHitWhileActiveThenCoolDown()
 	{
-		tap_damage(10);
+		Game.TapDamage(10);
 		STATIC_ATTR.rain_of_blades_level = 1;
 		STATIC_ATTR.wrath_of_sky_level = 1;
 		STATIC_ATTR.wrath_of_sky_multiplier = 1000;
