@@ -61,7 +61,7 @@ public class content_finger_showhide : MonoBehaviour
                     skills_plate [i].gameObject.SetActive (true);
                 }
 
-                if (i + 1 < skills_plate.Length && onscreen_flags [i + 1] == 1) {
+                if (i + 1 < skills_plate.Length) {
 
                     count = i + 1;
 

@@ -72,6 +72,15 @@ public class SkillTests
 		Assert.True(Game.Find("TapSkillPlate2").activeSelf);
 		Assert.True(Game.Find("TapSkillPlate3").activeSelf);	// the next one, still out of reach
 		Assert.False(Game.Find("TapSkillPlate4").activeSelf);
+
+		// scrolled so that plate 3 lies below the visible area: the content still grows to reach it
+		Transform bot = Game.Find("FingerBot").transform;
+		Vector3 was = bot.localPosition;
+		bot.localPosition = new Vector3(0, -200, 0);
+		Engine.Frame();
+		bot.localPosition = was;
+		Assert.False(Game.Find("TapSkillPlate3").activeSelf);
+		Assert.Equal(165 + 2 * 155, Game.Get<RectTransform>("content_finger").sizeDelta.y);
 	}
 
 	[Fact]
