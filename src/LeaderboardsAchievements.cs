@@ -163,7 +163,7 @@ public class LeaderboardsAchievements : MonoBehaviour
         }
         else
         {
-            if (reportallachievesatstartflag == 0)
+            if (reportallachievesatstartflag == 0 && Social.localUser.authenticated)
             {
                 reportallachievesatstartflag = 1;
                 report_allachieves();
@@ -203,8 +203,14 @@ public class LeaderboardsAchievements : MonoBehaviour
     }
     public void ShowRebornsLeaderboard()
     {
-        authenticate_ifnot();
-        ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(reborn_leaderboard);
+        if (!Social.localUser.authenticated)
+        {
+            authenticate_ifnot();
+        }
+        else
+        {
+            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(reborn_leaderboard);
+        }
     }
     void OnApplicationQuit()
     {
