@@ -88,6 +88,8 @@ public class powerups_movement : MonoBehaviour {
 	
 	void OnMouseDown()
 	{
+		if(lifetimer <= 0.0f)
+			return;
 		STATIC_ATTR.DroidCatchSound.Play_DroidCatchSound();
 
 		int rand = Random.Range(0,1000001);
