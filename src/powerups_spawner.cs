@@ -28,6 +28,7 @@ public class powerups_spawner : MonoBehaviour
 		zero_rotation.x = 0.0f;
 		zero_rotation.y = 0.0f;
 		zero_rotation.z = 0.0f;
+		zero_rotation.w = 1.0f;
 		
 		left_position.x = STATIC_ATTR.left_border_position.x-2.0f;
 		left_position.y = STATIC_ATTR.top_border_position.y - 1.0f;
