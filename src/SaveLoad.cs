@@ -7,7 +7,7 @@ public static class SaveLoad {
 
 	public static void SaveGame() {
 		set_double("money", STATIC_ATTR.money);
-		set_double("gems", (long)STATIC_ATTR.gems);
+		set_double("gems", STATIC_ATTR.gems);
 		set_double("sunstones", STATIC_ATTR.sunstones);
 		set_double("maximum_money", STATIC_ATTR.maximum_money);
 		set_double("total_coins_collected", STATIC_ATTR.total_coins_collected);

@@ -39,7 +39,7 @@ public class current_money : MonoBehaviour
 			current = max;
 		}
 
-		if (current > (double)100000)
+		if (current > 100000)
 		{
 			text.text = STATIC_ATTR.double_to_string(current);
 		}

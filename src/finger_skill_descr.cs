@@ -62,7 +62,7 @@ public class finger_skill_descr : MonoBehaviour {
 			return "\n\n" + (STATIC_ATTR.wrath_of_sky_level > 0 ? STATIC_ATTR.wrath_of_sky_multiplier : 1000).ToString("0") + " hits at once.\nCooldown: " 
 				+ (timer_for_tapskills.Timers_cd_duration[4] - timer_for_tapskills.skill_cd_bonus_time(4)).ToString ("0") + " seconds.";
 		case 5:
-			return "\n\n+" + (Math.Round( (double)((STATIC_ATTR.rain_of_gold_level > 0 ? STATIC_ATTR.rain_of_gold_multiplier : 0.001f) * 100f), 2)).ToString("0.00") 
+			return "\n\n+" + (Math.Round((STATIC_ATTR.rain_of_gold_level > 0 ? STATIC_ATTR.rain_of_gold_multiplier : 0.001f) * 100f, 2)).ToString("0.00") 
 				+ "% of Monster reward per hit on " + (timer_for_tapskills.Timers_duration [9] + timer_for_tapskills.skill_duration_bonus_time(9)).ToString("0") 
 				+ " seconds.\nCooldown: " + (timer_for_tapskills.Timers_cd_duration[9] - timer_for_tapskills.skill_cd_bonus_time(9)).ToString ("0") + " seconds.";
 		case 6:

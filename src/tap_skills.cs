@@ -86,7 +86,7 @@ public class tap_skills : MonoBehaviour {
 					STATIC_ATTR.rainofblades_dps = DPC*5.0;
 
 					if (spawner.monster_hp - DPC > 0) {
-						spawner.monster_hp -= (double)DPC;
+						spawner.monster_hp -= DPC;
 					}
 					else if (spawner.monster_hp > 0) {
 						spawner.monster_hp = 0;
@@ -145,7 +145,7 @@ public class tap_skills : MonoBehaviour {
 					skill_4_DPH = DPC;
 
 					if (spawner.monster_hp - DPC > 0) {
-						spawner.monster_hp -= (double)DPC;
+						spawner.monster_hp -= DPC;
 					}
 					else if (spawner.monster_hp > 0) {
 						spawner.monster_hp = 0;
@@ -287,12 +287,12 @@ public class tap_skills : MonoBehaviour {
 
 
 		if (STATIC_ATTR.chest_monster_flag != 1) {
-			STATIC_ATTR.money += (double) money_from_click;
+			STATIC_ATTR.money += money_from_click;
 			STATIC_ATTR.total_money_in_current_world += money_from_click;
 			STATIC_ATTR.total_coins_collected += money_from_click;
 		}
 		else {
-			STATIC_ATTR.money += (double) money_from_click*8.0;
+			STATIC_ATTR.money += money_from_click*8.0;
 			STATIC_ATTR.total_money_in_current_world += money_from_click*8.0;
 			STATIC_ATTR.total_coins_collected += money_from_click*8.0;
 		}

@@ -785,9 +785,9 @@ public class tap_skills_plate : MonoBehaviour {
     //CLICK DAMAGE
     public void buy_click_damage()
     {
-        if ((double)STATIC_ATTR.money - AllPossibleStaticShit.get_tapdamageprice_value(STATIC_ATTR.click_damage_level) >= 0)
+        if (STATIC_ATTR.money - AllPossibleStaticShit.get_tapdamageprice_value(STATIC_ATTR.click_damage_level) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - AllPossibleStaticShit.get_tapdamageprice_value(STATIC_ATTR.click_damage_level));
+            STATIC_ATTR.money = STATIC_ATTR.money - AllPossibleStaticShit.get_tapdamageprice_value(STATIC_ATTR.click_damage_level);
             STATIC_ATTR.click_damage_level++;
             STATIC_ATTR.click_damage = AllPossibleStaticShit.get_tapdamage_value(STATIC_ATTR.click_damage_level);
             skill_level = STATIC_ATTR.click_damage_level;
@@ -804,9 +804,9 @@ public class tap_skills_plate : MonoBehaviour {
     // RAIN OF BLADES
     public void buy_rain_of_blades()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             if (STATIC_ATTR.rain_of_blades_level > 0)
             {
                 STATIC_ATTR.rain_of_blades_multiplier++;
@@ -819,9 +819,9 @@ public class tap_skills_plate : MonoBehaviour {
     // RAIN OF GOLD
     public void buy_rain_of_gold()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             if (STATIC_ATTR.rain_of_gold_level > 0)
             {
                 STATIC_ATTR.rain_of_gold_multiplier += 0.001f;
@@ -834,9 +834,9 @@ public class tap_skills_plate : MonoBehaviour {
     // WRATH OF SKY
     public void buy_wrath_of_sky()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             if (STATIC_ATTR.wrath_of_sky_level > 0)
             {
                 STATIC_ATTR.wrath_of_sky_multiplier += 100;
@@ -849,9 +849,9 @@ public class tap_skills_plate : MonoBehaviour {
     // SMASH
     public void buy_smash()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.smash_level++;
             skill_level = STATIC_ATTR.smash_level;
         }
@@ -860,9 +860,9 @@ public class tap_skills_plate : MonoBehaviour {
     // CALL TO ARMS
     public void buy_call_to_arms()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.call_to_arms_level++;
             skill_level = STATIC_ATTR.call_to_arms_level;
         }
@@ -871,9 +871,9 @@ public class tap_skills_plate : MonoBehaviour {
     // VORPAL SWORD
     public void buy_vorpal_sword()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.vorpal_sword_level++;
             skill_level = STATIC_ATTR.vorpal_sword_level;
         }
@@ -882,9 +882,9 @@ public class tap_skills_plate : MonoBehaviour {
     // CASH MAGNET
     public void buy_cash_magnet()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.cash_magnet_level++;
             skill_level = STATIC_ATTR.cash_magnet_level;
         }
@@ -893,9 +893,9 @@ public class tap_skills_plate : MonoBehaviour {
     // FURY OF GODS
     public void buy_fury()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.fury_level++;
             skill_level = STATIC_ATTR.fury_level;
 
@@ -906,9 +906,9 @@ public class tap_skills_plate : MonoBehaviour {
     // BANNER OF LIGHT
     public void buy_banner_of_light()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.banner_of_light_level++;
             skill_level = STATIC_ATTR.banner_of_light_level;
 
@@ -919,9 +919,9 @@ public class tap_skills_plate : MonoBehaviour {
     // Time Travel
     public void buy_timetravel()
     {
-        if ((double)STATIC_ATTR.money - _price(1) >= 0)
+        if (STATIC_ATTR.money - _price(1) >= 0)
         {
-            STATIC_ATTR.money = (doubleX)((double)STATIC_ATTR.money - _price(1));
+            STATIC_ATTR.money = STATIC_ATTR.money - _price(1);
             STATIC_ATTR.timetravel_level++;
             skill_level = STATIC_ATTR.timetravel_level;
             timer_for_tapskills.count_timetravel_cd();
