@@ -128,12 +128,12 @@ public class pplz : MonoBehaviour {
             complex_damage = 0;
 
 
-            int check = 0;
+            int active_mercs = 0;
             for (int i = 0; i < anim.Length; i++)
             {
-                if (pplz_[i].gameObject.activeInHierarchy == true) { check++; }
+                if (pplz_[i].gameObject.activeInHierarchy == true) { active_mercs++; }
             }
-            STATIC_ATTR.soldiertypes_amount = check;
+            STATIC_ATTR.soldiertypes_amount = active_mercs;
             complex_damage = Mercenaries.allmercs_damage / 52 * (STATIC_ATTR.level % 5 == 0 ? Mercenaries.boss_damage_mltpr : 1);
 
             hits_per_second2++;
@@ -221,23 +221,22 @@ public class pplz : MonoBehaviour {
 
         
 
-        Transform current_transform = this.transform;
-        int pidor = 0;
+        int in_air = 0;
 
-        if (pplz_[soldier_number].position.y != current_transform.position.y)
+        if (pplz_[soldier_number].position.y != transform.position.y)
         {
             
-            pidor = 1;
+            in_air = 1;
         }
 
-        if (pidor == 0)
+        if (in_air == 0)
         {
             lightning_ground[last_used_lightning_index].position = pplz_[soldier_number].position;
             
             lightning_ground[last_used_lightning_index].localScale = new Vector2(UnityEngine.Random.Range(0.5f, 1.6f) * (UnityEngine.Random.Range(0,100)%2==0? 1 : -1), 1);
             lightning_ground[last_used_lightning_index].gameObject.SetActive(true);
         }
-        else if (pidor == 1)
+        else if (in_air == 1)
         {
             if (soldier_number != 10 && soldier_number != 15)
                 lightning_air[last_used_lightning_index].position = pplz_[soldier_number].position;
@@ -272,9 +271,9 @@ public class pplz : MonoBehaviour {
     public void colorRANDOM_to_lightning()
     {
         
-        int spritorr = UnityEngine.Random.Range(0,62)+1;
+        int color_code = UnityEngine.Random.Range(0,62)+1;
 
-        Color col = new Color(spawner.values_for_color[spritorr%4], spawner.values_for_color[((spritorr)/4)%4],spawner.values_for_color[((spritorr)/4/4 )%4]);
+        Color col = new Color(spawner.values_for_color[color_code%4], spawner.values_for_color[((color_code)/4)%4],spawner.values_for_color[((color_code)/4/4 )%4]);
 
         for (int ti=0;ti< lightning_ground_sprites.GetLength(1);ti++)
         {
