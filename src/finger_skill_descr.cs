@@ -70,13 +70,13 @@ public class finger_skill_descr : MonoBehaviour {
 				+ " on " + (timer_for_tapskills.Timers_duration [5]+ timer_for_tapskills.skill_duration_bonus_time(5)).ToString("0") 
 				+ " seconds.\nCooldown: " + (timer_for_tapskills.Timers_cd_duration[5] - timer_for_tapskills.skill_cd_bonus_time(5)).ToString ("0") + " seconds.";
 		case 7:						
-			float y = 3e6f / (STATIC_ATTR.fury_level - 1 + 500) + 500;
-			float z = 6.6e6f / (STATIC_ATTR.fury_level - 1 + 1100) + 3000;
-			float chance4 = y / 10000 * 100;
-			float chance3 = z / 10000 * 100 - chance4;
-			float chance2 = 100 - chance3 - chance4;
-			return "\n\n Chances to deal multiple tap damage: \nx4: " + chance2.ToString("0.00") + "%\nx3: " + chance3.ToString("0.00") 
-				+ "%\nx2: " + chance4.ToString("0.00") + "%\nCooldown: " + timer_for_tapskills.Timers_cd_duration[7] + " taps.";
+			float hits1 = 3e6f / (STATIC_ATTR.fury_level - 1 + 500) + 500;
+			float hits2 = 6.6e6f / (STATIC_ATTR.fury_level - 1 + 1100) + 3000;
+			float chance2 = hits1 / 10000 * 100;
+			float chance3 = hits2 / 10000 * 100 - chance2;
+			float chance4 = 100 - chance3 - chance2;
+			return "\n\n Chances to deal multiple tap damage: \nx4: " + chance4.ToString("0.00") + "%\nx3: " + chance3.ToString("0.00") 
+				+ "%\nx2: " + chance2.ToString("0.00") + "%\nCooldown: " + timer_for_tapskills.Timers_cd_duration[7] + " taps.";
 		case 8:
 			return "\n\nMercs attack speed x" + (-12000f / ((STATIC_ATTR.banner_of_light_level > 0 ? STATIC_ATTR.banner_of_light_level : 1) + 500) + 25f).ToString ("0.00")
 				+ " on " + (timer_for_tapskills.Timers_duration [8] + timer_for_tapskills.skill_duration_bonus_time(8)).ToString("0") 

@@ -193,18 +193,16 @@ public class tap_skills_plate : MonoBehaviour {
                     float hits1 = 3000000f / (STATIC_ATTR.fury_level - 1 + 500) + 500;
                     float hits2 = 6600000f / (STATIC_ATTR.fury_level - 1 + 1100) + 3000;
 
-                    float _tate1 = hits1 / 10000 * 100;
-                    float _tate2 = hits2 / 10000 * 100 - _tate1;
-
-                    float x3 = _tate2;
-                    float x4 = 100 - _tate2 - _tate1;
+                    float x2 = hits1 / 10000 * 100;
+                    float x3 = hits2 / 10000 * 100 - x2;
+                    float x4 = 100 - x3 - x2;
                     float hits11 = 3000000f / (STATIC_ATTR.fury_level + 500) + 500;
                     float hits22 = 6600000f / (STATIC_ATTR.fury_level + 1100) + 3000;
-                    float _tate11 = hits11 / 10000 * 100;
-                    float _tate22 = hits22 / 10000 * 100 - _tate11;
-                    float x44 = 100 - _tate22 - _tate11; // x4 on next lvl
+                    float x22 = hits11 / 10000 * 100;
+                    float x33 = hits22 / 10000 * 100 - x22;
+                    float x44 = 100 - x33 - x22; // x4 on next lvl
 
-                    float x3_bonus = _tate22 - x3; // x3 gain on next lvl
+                    float x3_bonus = x33 - x3; // x3 gain on next lvl
                     float x4_bonus = x44 - x4; // x4 gain on next lvl
                     if (STATIC_ATTR.fury_level != 0)
                     {
