@@ -18,7 +18,7 @@ public class coin : MonoBehaviour
 	int fly_to_moneytext_flag = 0;
 	int condition = 1;
 	float speed;
-	float ttt = 1;
+	float speedup_timer = 1;
 	public static int coins_on_screen = 0;
 	float live_timer = 5;
 	//----------------------------------------------------------------------------------------------------
@@ -50,14 +50,14 @@ public class coin : MonoBehaviour
 	{
 		if (fly_to_moneytext_flag == 1)
 		{
-			speed = Mathf.Lerp (5, 55, (1 - ttt) / 1);
+			speed = Mathf.Lerp (5, 55, 1 - speedup_timer);
 
-			float step = +speed * Time.deltaTime;
+			float step = speed * Time.deltaTime;
 
-			if (ttt > 0) {
-				ttt -= Time.deltaTime;
+			if (speedup_timer > 0) {
+				speedup_timer -= Time.deltaTime;
 			} else {
-				ttt = 0;
+				speedup_timer = 0;
 			}
 
 			trans.position =  Vector2.MoveTowards (trans.position, STATIC_ATTR.money_text_position, step);
@@ -87,7 +87,7 @@ public class coin : MonoBehaviour
 			//------------------------------------------------------------
 
 			money_on_coin = 0;
-			ttt = 1;
+			speedup_timer = 1;
 			coins_on_screen -= 1;
 			CoinCounter.Play_coingainsound ();
 
