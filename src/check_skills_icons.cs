@@ -23,22 +23,22 @@ public class check_skills_icons : MonoBehaviour {
             Awake();
         }
 
-        int ext = 0;
+        int skill_level = 0;
         for (int i = 0; i < icons.Length; i++) {
             switch (i) { 
-                case 0: { ext = STATIC_ATTR.rain_of_blades_level; break; }
-                case 1: { ext = STATIC_ATTR.vorpal_sword_level; break; }
-                case 2: { ext = STATIC_ATTR.smash_level; break; }
-                case 3: { ext = STATIC_ATTR.call_to_arms_level; break; }
-                case 4: { ext = STATIC_ATTR.wrath_of_sky_level; break; }
-                case 5: { ext = STATIC_ATTR.cash_magnet_level; break; }
-                case 6: { ext = STATIC_ATTR.timetravel_level; break; }
-                case 7: { ext = STATIC_ATTR.fury_level; break; }
-                case 8: { ext = STATIC_ATTR.banner_of_light_level; break; }
-                case 9: { ext = STATIC_ATTR.rain_of_gold_level; break; }
+                case 0: { skill_level = STATIC_ATTR.rain_of_blades_level; break; }
+                case 1: { skill_level = STATIC_ATTR.vorpal_sword_level; break; }
+                case 2: { skill_level = STATIC_ATTR.smash_level; break; }
+                case 3: { skill_level = STATIC_ATTR.call_to_arms_level; break; }
+                case 4: { skill_level = STATIC_ATTR.wrath_of_sky_level; break; }
+                case 5: { skill_level = STATIC_ATTR.cash_magnet_level; break; }
+                case 6: { skill_level = STATIC_ATTR.timetravel_level; break; }
+                case 7: { skill_level = STATIC_ATTR.fury_level; break; }
+                case 8: { skill_level = STATIC_ATTR.banner_of_light_level; break; }
+                case 9: { skill_level = STATIC_ATTR.rain_of_gold_level; break; }
             }
 
-            if (ext > 0) {
+            if (skill_level > 0) {
                 if (icons[i].activeSelf == false) {
                     icons[i].SetActive(true);
                     question_icons[i].SetActive(false);

@@ -33,15 +33,15 @@ public class plates_event_agregator : MonoBehaviour {
 		for(int i=0;i<older_pplzplates.Length;i++)
 		{CheckSoldiers += (older_pplzplates[i].check_pplz_plate_states); DamageOFF += (older_pplzplates[i].damageOff);}
 
-		int lol = 0;
+		int skillplate_index = 0;
 		for(int i=0;i<mercsskillplates_parents.Length;i++)
 		{
 			Transform t = mercsskillplates_parents[i].GetChild(3).GetChild(0).GetChild(0);
 
 			for(int j=0;j<8;j++)
 			{
-				mercsskillplates[lol] = t.GetChild(j).GetComponent<MercSkillPlate>();
-				lol++;
+				mercsskillplates[skillplate_index] = t.GetChild(j).GetComponent<MercSkillPlate>();
+				skillplate_index++;
 			}
 		}
 

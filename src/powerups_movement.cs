@@ -17,7 +17,7 @@ public class powerups_movement : MonoBehaviour {
 	
 	private float timer;
 	private float lifetimer;
-	private float f;
+	private float turn_angle;
 	private int byebye_flag = 0;
 
 	private float istrigger_timer;
@@ -62,9 +62,9 @@ public class powerups_movement : MonoBehaviour {
 			
 			else
 			{
-				f = Random.Range(-8,9)*2*Mathf.PI/(2*32);
-				tmp_velocity.x = rigid.velocity.x * Mathf.Cos(f) + rigid.velocity.y * Mathf.Sin(f);
-				tmp_velocity.y = rigid.velocity.y * Mathf.Cos(f) - rigid.velocity.x * Mathf.Sin(f);
+				turn_angle = Random.Range(-8,9)*2*Mathf.PI/(2*32);
+				tmp_velocity.x = rigid.velocity.x * Mathf.Cos(turn_angle) + rigid.velocity.y * Mathf.Sin(turn_angle);
+				tmp_velocity.y = rigid.velocity.y * Mathf.Cos(turn_angle) - rigid.velocity.x * Mathf.Sin(turn_angle);
 				rigid.velocity = tmp_velocity;
 				timer = Random.Range(0.5f,2.0f);
 			}

@@ -7,7 +7,7 @@ public class tap_skills : MonoBehaviour {
 
 	private Transform tmp_particle;
 
-	private timer_for_tapskills first_script;
+	private timer_for_tapskills skill_timers;
 
 	private Transform trans;
 	private Vector3 skill_0_coord;
@@ -33,7 +33,7 @@ public class tap_skills : MonoBehaviour {
 	
 	void Start () {
 
-		first_script = this.gameObject.GetComponent<timer_for_tapskills>();
+		skill_timers = this.gameObject.GetComponent<timer_for_tapskills>();
 		trans = this.GetComponent<Transform>();
 		
 	}
@@ -45,7 +45,7 @@ public class tap_skills : MonoBehaviour {
 		//цикл для объявления активных скиллов
 
 		for (int i = 0; i<10; i++){
-			if (first_script.Timers[i].timer_status == 2){
+			if (skill_timers.Timers[i].timer_status == 2){
 			STATIC_ATTR.active_skills[i] = 1;
 		}
 			else{
@@ -55,7 +55,7 @@ public class tap_skills : MonoBehaviour {
 
 		//Скилл -1 - Rain of blades
 
-		if (first_script.Timers[0].timer_status == 2) {
+		if (skill_timers.Timers[0].timer_status == 2) {
 
 			if (skill_0_timer > 0) {
 					skill_0_timer -= Time.deltaTime;
@@ -104,7 +104,7 @@ public class tap_skills : MonoBehaviour {
 
 
 		//RainOfGold
-		if (first_script.Timers[9].timer_status == 2) {
+		if (skill_timers.Timers[9].timer_status == 2) {
 
 			STATIC_ATTR.rain_of_gold_flag = 1;
 
@@ -126,7 +126,7 @@ public class tap_skills : MonoBehaviour {
 
 		//Скилл -5 - WRATH OF THE SKY
 
-		if (first_script.Timers[4].timer_status == 2) {
+		if (skill_timers.Timers[4].timer_status == 2) {
 
 			if (wrath_of_sky_flag == 0 && spawner.monster_hp > 0){
 
@@ -156,7 +156,7 @@ public class tap_skills : MonoBehaviour {
 			
 		}
 
-		else if ((first_script.Timers[4].timer_status != 2) && (wrath_of_sky_flag != 0)) {
+		else if ((skill_timers.Timers[4].timer_status != 2) && (wrath_of_sky_flag != 0)) {
 
 			wrath_of_sky_flag = 0;
 		}
@@ -166,13 +166,13 @@ public class tap_skills : MonoBehaviour {
 
 		//Cкилл - 3 - SMASH  //02-06-2018
 
-		if (first_script.Timers[2].timer_status == 2) 
+		if (skill_timers.Timers[2].timer_status == 2) 
 		{
 			STATIC_ATTR.smash_multiplier = Mercenaries.crit_chance + 4.99f + 0.01f * STATIC_ATTR.smash_level;
 		
 			skill_2_value = STATIC_ATTR.smash_multiplier;
 		}
-		else if (first_script.Timers[2].timer_status != 2 && STATIC_ATTR.smash_multiplier!=0)
+		else if (skill_timers.Timers[2].timer_status != 2 && STATIC_ATTR.smash_multiplier!=0)
 		{
 			STATIC_ATTR.smash_multiplier = 0;
 
@@ -182,14 +182,14 @@ public class tap_skills : MonoBehaviour {
 		
 		//Cкилл - 4 - CALL TO ARMS  //02-06-2018
 
-		if (first_script.Timers[3].timer_status == 2) 
+		if (skill_timers.Timers[3].timer_status == 2) 
 		{
 			STATIC_ATTR.call_to_arms_multiplier = 1.6f + 0.4f * STATIC_ATTR.call_to_arms_level;
 
 			skill_3_value = STATIC_ATTR.call_to_arms_multiplier;
 		}
 		
-		else if (first_script.Timers[3].timer_status != 2 && STATIC_ATTR.call_to_arms_multiplier!=0 )
+		else if (skill_timers.Timers[3].timer_status != 2 && STATIC_ATTR.call_to_arms_multiplier!=0 )
 		{
 			STATIC_ATTR.call_to_arms_multiplier = 0;
 			skill_3_value = STATIC_ATTR.call_to_arms_multiplier;
@@ -197,14 +197,14 @@ public class tap_skills : MonoBehaviour {
 
 		//Cкилл - 2 - VORPAL SWORD  //02-06-2018
 
-		if (first_script.Timers[1].timer_status == 2) 
+		if (skill_timers.Timers[1].timer_status == 2) 
 		{
 			STATIC_ATTR.vorpal_sword_multiplier = 1.6f + 0.4f * STATIC_ATTR.vorpal_sword_level;
 
 			skill_1_value = STATIC_ATTR.vorpal_sword_multiplier;
 		}
 		
-		else if (first_script.Timers[1].timer_status != 2 && STATIC_ATTR.vorpal_sword_multiplier!=1.0 )
+		else if (skill_timers.Timers[1].timer_status != 2 && STATIC_ATTR.vorpal_sword_multiplier!=1.0 )
 		{
 			STATIC_ATTR.vorpal_sword_multiplier = 1.0f;
 			skill_1_value = STATIC_ATTR.vorpal_sword_multiplier;
@@ -212,14 +212,14 @@ public class tap_skills : MonoBehaviour {
 
 		//Cкилл - 6 - Cash Magnet  //02-06-2018
 
-		if (first_script.Timers[5].timer_status == 2) 
+		if (skill_timers.Timers[5].timer_status == 2) 
 		{
 			STATIC_ATTR.cash_magnet_multiplier = 1.9f + 0.1f * STATIC_ATTR.cash_magnet_level;
 
 			skill_5_value = STATIC_ATTR.cash_magnet_multiplier;
 		}
 		
-		else if (first_script.Timers[5].timer_status != 2 && STATIC_ATTR.cash_magnet_multiplier!=1.0 )
+		else if (skill_timers.Timers[5].timer_status != 2 && STATIC_ATTR.cash_magnet_multiplier!=1.0 )
 		{
 			STATIC_ATTR.cash_magnet_multiplier = 1.0f;
 			skill_5_value = STATIC_ATTR.cash_magnet_multiplier;
@@ -227,7 +227,7 @@ public class tap_skills : MonoBehaviour {
 
 		//Cкилл - 8 - FURY  //02-06-2018
 
-		if (first_script.Timers[7].timer_status == 2) 
+		if (skill_timers.Timers[7].timer_status == 2) 
 		{
 			STATIC_ATTR.fury_x3_value = 3000000f / (STATIC_ATTR.fury_level + 500) + 500;
 			STATIC_ATTR.fury_x4_value = 6600000f / (STATIC_ATTR.fury_level + 1100) + 3000;
@@ -236,7 +236,7 @@ public class tap_skills : MonoBehaviour {
 			skill_7_value_2 = STATIC_ATTR.fury_x4_value;
 		}
 		
-		else if (first_script.Timers[7].timer_status != 2 && STATIC_ATTR.fury_x3_value!=0.0 )
+		else if (skill_timers.Timers[7].timer_status != 2 && STATIC_ATTR.fury_x3_value!=0.0 )
 		{
 
 			STATIC_ATTR.fury_x3_value = 0;
@@ -248,14 +248,14 @@ public class tap_skills : MonoBehaviour {
 
 		//Cкилл - 9 - BANNER OF LIGHT  //02-06-2018
 
-		if (first_script.Timers[8].timer_status == 2) 
+		if (skill_timers.Timers[8].timer_status == 2) 
 		{
 			STATIC_ATTR.banner_of_light_multiplier = -12000f / (STATIC_ATTR.banner_of_light_level + 500) + 25;
 
 			skill_8_value = STATIC_ATTR.banner_of_light_multiplier;
 		}
 		
-		else if (first_script.Timers[8].timer_status != 2 && STATIC_ATTR.banner_of_light_multiplier!=1.0 )
+		else if (skill_timers.Timers[8].timer_status != 2 && STATIC_ATTR.banner_of_light_multiplier!=1.0 )
 		{
 			STATIC_ATTR.banner_of_light_multiplier = 1.0f;
 
