@@ -212,9 +212,9 @@ public class LeaderboardsAchievements : MonoBehaviour
             ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(reborn_leaderboard);
         }
     }
+    #endregion
     void OnApplicationQuit()
     {
-        #endregion
     }
     public void PublishOwnBestResults()
     {
@@ -277,8 +277,7 @@ public class LeaderboardsAchievements : MonoBehaviour
         }
         else
         {
-            string commonstring = "ACHIEVEMENT_ID_FIRST";
-            Social.ReportProgress(commonstring, 100f, (bool success) =>
+            Social.ReportProgress("ACHIEVEMENT_ID_FIRST", 100f, (bool success) =>
             {
             });
         }
