@@ -39,7 +39,6 @@ public class finger_skill_descr : MonoBehaviour {
 
 	string current_bonus(int index)
 	{
-		string res = String.Empty;
 		switch (index) { 
 
 		case 0:
@@ -89,6 +88,6 @@ public class finger_skill_descr : MonoBehaviour {
 			return "\nYou will get Sunstones:\n" + STATIC_ATTR.double_to_string(STATIC_ATTR.you_will_get_sunstones()) + "\nGo deeper through levels and gain more sunstones next time.";
 		}//end of switch
 
-		return res;
+		return String.Empty;
 	}//end of current bonus
 }//End of class

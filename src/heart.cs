@@ -33,8 +33,8 @@ public class heart : MonoBehaviour {
 		if (STATIC_ATTR.heart_timer_current > 0)
 		{
 			int hours = (int)STATIC_ATTR.heart_timer_current / 3600;
-			int mins = ((((int)STATIC_ATTR.heart_timer_current) - hours * 3600)) / 60;
-			int secs = ((int)STATIC_ATTR.heart_timer_current) - hours * 3600 - mins * 60;
+			int mins = ((int)STATIC_ATTR.heart_timer_current - hours * 3600) / 60;
+			int secs = (int)STATIC_ATTR.heart_timer_current - hours * 3600 - mins * 60;
 			current_time.text = hours.ToString("00") + ":" + mins.ToString("00") + ":" + secs.ToString("00");
 		}else
 		{

@@ -276,9 +276,7 @@ public class tap_skills : MonoBehaviour {
 				coins_mltpr = Mercenaries.coins_FromBossesAndChestsmltpr;
 			}
 
-			double money_from_click = 0;
-
-			money_from_click = Math.Ceiling( AllPossibleStaticShit.new_get_rewardonlevel_value(STATIC_ATTR.level) / ((STATIC_ATTR.level % 5 == 0) ? 1 : 10) ) * 
+			double money_from_click = Math.Ceiling( AllPossibleStaticShit.new_get_rewardonlevel_value(STATIC_ATTR.level) / ((STATIC_ATTR.level % 5 == 0) ? 1 : 10) ) * 
 							Mercenaries.coins_FromAllmltpr * 
 							 coins_mltpr * STATIC_ATTR.sunstone_coin_drop_mltpr;
 
