@@ -250,28 +250,28 @@ public class pplz_plate : MonoBehaviour
 				switch(i)
 				{
 					case 0:
-					condition = (count >= 10) ? true : false;
+					condition = count >= 10;
 					break;
 					case 1:
-					condition = (count >= 25) ? true : false;
+					condition = count >= 25;
 					break;
 					case 2:
-					condition = (count >= 50) ? true : false;
+					condition = count >= 50;
 					break;
 					case 3:
-					condition = (count >= 75) ? true : false;
+					condition = count >= 75;
 					break;
 					case 4:
-					condition = (count >= 100) ? true : false;
+					condition = count >= 100;
 					break;
 					case 5:
-					condition = (count >= 125) ? true : false;
+					condition = count >= 125;
 					break;
 					case 6:
-					condition = (count >= 150) ? true : false;
+					condition = count >= 150;
 					break;
 					case 7:
-					condition = (count >= 200) ? true : false;
+					condition = count >= 200;
 					break;
 				}
 				if(skills_flags[i] == 0)
@@ -518,28 +518,28 @@ public class pplz_plate : MonoBehaviour
 			switch(i)
 			{
 				case 0:
-				condition = (count >= 10) ? true : false;
+				condition = count >= 10;
 				break;
 				case 1:
-				condition = (count >= 25) ? true : false;
+				condition = count >= 25;
 				break;
 				case 2:
-				condition = (count >= 50) ? true : false;
+				condition = count >= 50;
 				break;
 				case 3:
-				condition = (count >= 75) ? true : false;
+				condition = count >= 75;
 				break;
 				case 4:
-				condition = (count >= 100) ? true : false;
+				condition = count >= 100;
 				break;
 				case 5:
-				condition = (count >= 125) ? true : false;
+				condition = count >= 125;
 				break;
 				case 6:
-				condition = (count >= 150) ? true : false;
+				condition = count >= 150;
 				break;
 				case 7:
-				condition = (count >= 200) ? true : false;
+				condition = count >= 200;
 				break;
 			}
 			if(skills_flags[i] == 0 && STATIC_ATTR.money >= skills_price[i] && condition)
