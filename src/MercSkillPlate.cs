@@ -110,34 +110,7 @@ public class MercSkillPlate : MonoBehaviour
     }
     public bool check_level_for_passiveskillwithindex(int skill_index)
     {
-        int needlevel = 0;
-        switch (skill_index)
-        {
-            case 0:
-                needlevel = 10;
-                break;
-            case 1:
-                needlevel = 25;
-                break;
-            case 2:
-                needlevel = 50;
-                break;
-            case 3:
-                needlevel = 75;
-                break;
-            case 4:
-                needlevel = 100;
-                break;
-            case 5:
-                needlevel = 125;
-                break;
-            case 6:
-                needlevel = 150;
-                break;
-            case 7:
-                needlevel = 200;
-                break;
-        }
+        int needlevel = MercsSkillsBase.levelneededforskills[skill_index];
         if (Mercenaries.mercs_count[soldier_number] >= needlevel)
         {
             return true;
