@@ -167,17 +167,17 @@ public class achievment_string : MonoBehaviour {
     }
 
     private void check_claimButton() {
-        int tekuch_dostizh = 0;
+        int reached_index = 0;
         for(int i = 0; i < gift_values.Length; i++) {
             if(Current_value < gift_values[i]) {
-                tekuch_dostizh = i-1;
+                reached_index = i-1;
                 break;
             } else if(i == gift_values.Length - 1) {
-                tekuch_dostizh = i;
+                reached_index = i;
             }
         }
 
-        if(STATIC_ATTR.nextGemRewardClaimIndex[plate_index] <= tekuch_dostizh) {
+        if(STATIC_ATTR.nextGemRewardClaimIndex[plate_index] <= reached_index) {
             STATIC_ATTR.achievment_ready_to_claim_flag = 1;
             achievement_icon.AchievementReadyToClaimIndex = plate_index;
             if (!claim_button.activeSelf) {
